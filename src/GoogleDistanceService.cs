@@ -1,0 +1,44 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+
+namespace QuaraNo.Common.Geocode
+{
+    public class GoogleDistanceService : IGeoService
+    {
+        public virtual string ApiKey { get; set; }
+
+        public virtual CoordinateWithInfo QueryLocation(LocationQuery query)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual TravelIndication QueryRoute(Coordinate from, Coordinate destination)
+        {
+            throw new NotImplementedException();
+        }
+
+        public virtual TravelIndication QueryRoute(LocationQuery from, LocationQuery destination)
+        {
+            var url = "https://maps.googleapis.com/maps/api/distancematrix/json";
+            var l = new Dictionary<string, string>();
+            // Without a key the method throws before any request is sent.
+            l.Add("key", ApiKey ?? throw new Exception("Api Key is missing"));
+            l.Add("origins", from.Value);
+            l.Add("destinations", destination.Value);
+            l.Add("language", "nl");
+            l.Add("units", "metric");
+            // The provider uses the optimistic traffic model only together with a departure time,
+            // given here as now.
+            l.Add("traffic_model", "optimistic");
+            l.Add("departure_time", "now");
+            var res = new Uri(url+"?"+l.ToUrlQueryDataString()).Fetch<dynamic>();
+            // Reads only the first row and first element, one origin and one destination; a
+            // missing step along the path gives null.
+            decimal? dist = res?.Rows?[0]?.Elements?[0]?.Distance;
+            if (dist == null)
+                return null;
+            return TravelIndication.FromMeter(dist.Value);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using QuaraNo.Common.Configuration;
+using QuaraNo.Common.Uri;
+
+namespace QuaraNo.Common.Geocode
+{
+	/// <summary>
+	/// Abstract base class for resolving locations & routes using Here.com.
+	/// </summary>
+	public abstract partial class HereDotComGeoService : IGeoService
+	{
+		public virtual string APPID { get; set; }
+		public virtual string ApiKey { get; set; }
+
+		public virtual TravelIndication QueryRoute(LocationQuery from, LocationQuery destination)
+		{
+			var fromloc = QueryLocation(from);
+			var toloc = QueryLocation(destination);
+
+			// Both places are resolved before routing, so a failed lookup of either stops the
+			// route; the casts assume QueryLocation returns something convertible to Coordinate.
+			return QueryRoute((Coordinate)fromloc, (Coordinate)toloc);
+		}
+	}
+}
