@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using QuaraNo.Common.Uri;
 
 namespace QuaraNo.Common.Geocode
 {
@@ -32,7 +33,7 @@ namespace QuaraNo.Common.Geocode
             // given here as now.
             l.Add("traffic_model", "optimistic");
             l.Add("departure_time", "now");
-            var res = new Uri(url+"?"+l.ToUrlQueryDataString()).Fetch<dynamic>();
+            var res = new System.Uri(url+"?"+l.AsUriQuery()).Get<dynamic>();
             // Reads only the first row and first element, one origin and one destination; a
             // missing step along the path gives null.
             decimal? dist = res?.Rows?[0]?.Elements?[0]?.Distance;

@@ -14,6 +14,10 @@ namespace QuaraNo.Common.Geocode
 		public virtual string APPID { get; set; }
 		public virtual string ApiKey { get; set; }
 
+		public abstract CoordinateWithInfo QueryLocation(LocationQuery query);
+
+		public abstract TravelIndication QueryRoute(Coordinate from, Coordinate destination);
+
 		public virtual TravelIndication QueryRoute(LocationQuery from, LocationQuery destination)
 		{
 			var fromloc = QueryLocation(from);

@@ -15,10 +15,31 @@ namespace QuaraNo.Common.Geocode
 		public Sections[] sections { get; set; }
 	}
 
+	public class Sections
+	{
+		public Summary summary { get; set; }
+		public Departure departure { get; set; }
+		public Arrival arrival { get; set; }
+		public Transport transport { get; set; }
+	}
+
+	public class Summary
+	{
+		public int length { get; set; }
+		public int baseDuration { get; set; }
+	}
+
 	public class Departure
 	{
 		public string time { get; set; }
 		public Place place { get; set; }
+	}
+
+	public class Place
+	{
+		public string type { get; set; }
+		public Location location { get; set; }
+		public OriginalLocation originalLocation { get; set; }
 	}
 
 	public class Location

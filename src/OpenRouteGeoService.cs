@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using QuaraNo.Common.Uri;
 
 namespace QuaraNo.Common.Geocode;
 
@@ -26,7 +27,7 @@ public class OpenRouteGeoService: IGeoService
         if(!string.IsNullOrEmpty(query.Country))
             parameters.Add("boundary.country", query.Country);
         
-        var response = new Uri("https://api.openrouteservice.org/geocode/search").AppendQueryParameters(parameters).Get<dynamic>();
+        var response = new System.Uri("https://api.openrouteservice.org/geocode/search").AppendQueryParameters(parameters).Get<dynamic>();
         if (response == null)
             return null;
 
@@ -75,7 +76,7 @@ public class OpenRouteGeoService: IGeoService
         parameters.Add("start", string.Format(CultureInfo.InvariantCulture, "{0},{1}", from.Latitude, from.Longitude));
         parameters.Add("end", string.Format(CultureInfo.InvariantCulture, "{0},{1}", to.Latitude, to.Longitude));
         
-        var response = new Uri("https://api.openrouteservice.org/v2/directions/driving-car").AppendQueryParameters(parameters).Get<dynamic>();
+        var response = new System.Uri("https://api.openrouteservice.org/v2/directions/driving-car").AppendQueryParameters(parameters).Get<dynamic>();
 
         if (response == null)
             return null;
