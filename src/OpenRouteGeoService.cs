@@ -91,6 +91,6 @@ public class OpenRouteGeoService: IGeoService
         if (summary == null)
             return null;
 
-        return TravelIndication.FromMeter(summary.distance, summary.duration);
+        return TravelIndication.FromMeter((decimal)summary.distance, (float?)summary.duration);
     }
 }
