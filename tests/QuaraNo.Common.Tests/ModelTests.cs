@@ -1,4 +1,3 @@
-using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using QuaraNo.Common.Geocode;
 using Xunit;
@@ -10,13 +9,7 @@ public class ModelTests
     [Fact]
     public void OpenRouteSettingsReadTheApiKeyFromItsSection()
     {
-        var configuration = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { { "OpenRoute:apikey", "key-1" } })
-            .Build();
-
-        var service = new OpenRouteGeoService(new OpenRouteGeoSettings(configuration));
-
-        Assert.Equal("key-1", service.Settings.ApiKey);
+        Assert.Equal("key-1", ServiceTests.OpenRoute("key-1").Settings.ApiKey);
     }
 
     [Fact]

@@ -14,7 +14,7 @@ public class ServiceTests
         UriExtensions.HttpClient = new HttpClient(new GeoApiStubHandler());
     }
 
-    private static OpenRouteGeoService OpenRoute(string apiKey) =>
+    internal static OpenRouteGeoService OpenRoute(string apiKey) =>
         new(new OpenRouteGeoSettings(new ConfigurationBuilder()
             .AddInMemoryCollection(new Dictionary<string, string> { { "OpenRoute:apikey", apiKey } })
             .Build()));
