@@ -49,7 +49,7 @@ public class OpenRouteGeoService: IGeoService
 
             var result = new CoordinateWithInfo
             {
-                Latitude = geometry.coordinates[0], Longitude = geometry.coordinates[1],
+                Latitude = geometry.coordinates[1], Longitude = geometry.coordinates[0],
                 Continent = properties?.continent, Country = properties?.country_a, Locality = properties?.locality,
             };
             return result;
@@ -63,6 +63,8 @@ public class OpenRouteGeoService: IGeoService
         // Both lookups always run, even when the first one finds nothing.
         var fromlocation = QueryLocation(from);
         var destinationlocation = QueryLocation(destination);
+        if (fromlocation == null || destinationlocation == null)
+            return null;
 
         return QueryRoute(fromlocation, destinationlocation);
     }
@@ -71,10 +73,10 @@ public class OpenRouteGeoService: IGeoService
     {
         Dictionary<string, string> parameters = new Dictionary<string, string>();
         parameters.Add("api_key", Settings?.ApiKey ?? throw new Exception("Api key is missing"));	
-        // Invariant culture keeps the decimal point, so 52.1 and 5.3 give "52.1,5.3". A comma
-        // decimal would break the comma-separated pair.
-        parameters.Add("start", string.Format(CultureInfo.InvariantCulture, "{0},{1}", from.Latitude, from.Longitude));
-        parameters.Add("end", string.Format(CultureInfo.InvariantCulture, "{0},{1}", to.Latitude, to.Longitude));
+        // Longitude comes first, and invariant culture keeps the decimal point, so latitude 52.1 and
+        // longitude 5.3 give "5.3,52.1". A comma decimal would break the comma-separated pair.
+        parameters.Add("start", string.Format(CultureInfo.InvariantCulture, "{0},{1}", from.Longitude, from.Latitude));
+        parameters.Add("end", string.Format(CultureInfo.InvariantCulture, "{0},{1}", to.Longitude, to.Latitude));
         
         var response = new System.Uri("https://api.openrouteservice.org/v2/directions/driving-car").AppendQueryParameters(parameters).Get<dynamic>();
 

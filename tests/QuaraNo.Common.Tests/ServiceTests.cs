@@ -55,6 +55,8 @@ public class ServiceTests
         var route = openRoute.QueryRoute(Query("Amsterdam"), Query("Utrecht"));
         Assert.InRange(route.GetValueAsMeter().Value, 34000m, 36000m);
         Assert.InRange(route.TimeToDestination.Value, 34F, 36F);
+
+        Assert.Null(openRoute.QueryRoute(Query("Amsterdam"), Query("Albany")));
     }
 
     [Fact]
