@@ -22,8 +22,10 @@ namespace QuaraNo.Common.Geocode
 		{
 			var fromloc = QueryLocation(from);
 			var toloc = QueryLocation(destination);
+			if (fromloc == null || toloc == null)
+				return null;
 
-			// Both places are resolved before routing, so a failed lookup of either stops the
+			// Both places are resolved before routing, so a failed lookup of either gives no
 			// route; the casts assume QueryLocation returns something convertible to Coordinate.
 			return QueryRoute((Coordinate)fromloc, (Coordinate)toloc);
 		}

@@ -36,6 +36,8 @@ public class ServiceTests
         var route = here.QueryRoute(Query("Amsterdam"), Query("Utrecht"));
         Assert.InRange(route.GetValueAsKilometer().Value, 34m, 36m);
         Assert.InRange(route.TimeToDestination.Value, 34F, 36F);
+
+        Assert.Null(here.QueryRoute(Query("Amsterdam"), Query("Atlantis")));
     }
 
     [Fact]
