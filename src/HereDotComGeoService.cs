@@ -26,8 +26,8 @@ namespace QuaraNo.Common.Geocode
 				return null;
 
 			// Both places are resolved before routing, so a failed lookup of either gives no
-			// route; the casts assume QueryLocation returns something convertible to Coordinate.
-			return QueryRoute((Coordinate)fromloc, (Coordinate)toloc);
+			// route.
+			return QueryRoute(fromloc, toloc);
 		}
 	}
 }
