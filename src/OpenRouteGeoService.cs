@@ -47,12 +47,11 @@ public class OpenRouteGeoService: IGeoService
             var properties = item.properties;
             var geometry = item.geometry;
 
-            var result = new CoordinateWithInfo
+            return new CoordinateWithInfo
             {
                 Latitude = geometry.coordinates[1], Longitude = geometry.coordinates[0],
                 Continent = properties?.continent, Country = properties?.country_a, Locality = properties?.locality,
             };
-            return result;
         }
 
         return null;
