@@ -22,18 +22,18 @@ namespace QuaraNo.Common.Geocode
         public virtual TravelIndication QueryRoute(LocationQuery from, LocationQuery destination)
         {
             var url = "https://maps.googleapis.com/maps/api/distancematrix/json";
-            var l = new Dictionary<string, string>();
+            var parameters = new Dictionary<string, string>();
             // Without a key the method throws before any request is sent.
-            l.Add("key", ApiKey ?? throw new Exception("Api Key is missing"));
-            l.Add("origins", from.Value);
-            l.Add("destinations", destination.Value);
-            l.Add("language", "nl");
-            l.Add("units", "metric");
+            parameters.Add("key", ApiKey ?? throw new Exception("Api Key is missing"));
+            parameters.Add("origins", from.Value);
+            parameters.Add("destinations", destination.Value);
+            parameters.Add("language", "nl");
+            parameters.Add("units", "metric");
             // The provider uses the optimistic traffic model only together with a departure time,
             // given here as now.
-            l.Add("traffic_model", "optimistic");
-            l.Add("departure_time", "now");
-            var res = new System.Uri(url+"?"+l.AsUriQuery()).Get<dynamic>();
+            parameters.Add("traffic_model", "optimistic");
+            parameters.Add("departure_time", "now");
+            var res = new System.Uri(url+"?"+parameters.AsUriQuery()).Get<dynamic>();
             // Reads only the first row and first element, one origin and one destination; a
             // missing step along the path gives null.
             decimal? dist = res?.Rows?[0]?.Elements?[0]?.Distance;
