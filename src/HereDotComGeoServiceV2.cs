@@ -17,13 +17,13 @@ public class HereDotComGeoServiceV2 : HereDotComGeoService
             { "q", $"{query.Value},{query.Country ?? "NLD"}" },
         };
 
-        dynamic? rs = new System.Uri(uri).AppendQueryParameters(parameters).Get<dynamic?>();
-        if (rs is null)
+        dynamic? response = new System.Uri(uri).AppendQueryParameters(parameters).Get<dynamic?>();
+        if (response is null)
         {
             return null;
         }
 
-        var result = rs?.items;
+        var result = response?.items;
         
         // An empty items list means no match; callers get null rather than an exception.
         if(result is null || result.Count == 0)
